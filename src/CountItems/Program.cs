@@ -8,15 +8,11 @@ namespace CountItems
     {
         public static bool debugmode = false;
         public static int g_numItems = 0;
-        /// <summary>
-        /// These totals are int, so they go past 2,147,483,647 bytes (about 2 GB) on large
-        /// mailboxes.
-        /// </summary>
-        public static int g_TotalSize = 0;
+        public static long g_TotalSize = 0;
         public static int g_numArchivedItems = 0;
-        public static int g_TotalArchivedSize = 0;
+        public static long g_TotalArchivedSize = 0;
         public static int g_numPendingItems = 0;
-        public static int g_TotalPendingSize = 0;
+        public static long g_TotalPendingSize = 0;
         public static bool summaryMode = false;
 
         public static string g_ExchangeServer;

@@ -72,6 +72,16 @@ namespace CountItems.Tests
         }
 
         [Fact]
+        public void SizeTotalsGoPastTwoGigabytes()
+        {
+            Item("jsmith/Inbox/a", "IPM.Note.EnterpriseVault.Shortcut", 1200000000);
+            Item("jsmith/Inbox/b", "IPM.Note.EnterpriseVault.Shortcut", 1200000000);
+            string output = Run(server, "jsmith", "1");
+            Assert.Contains("Size Items    : 2400000000 (bytes), 2343750 (Kb), 2288 (Mb), 2 (Gb)", output);
+            Assert.Contains("Size Archived : 2400000000 (bytes), 2343750 (Kb), 2288 (Mb), 2 (Gb)", output);
+        }
+
+        [Fact]
         public void WrongNumberOfArgumentsPrintsTheUsage()
         {
             string output = Run(server, "jsmith");
