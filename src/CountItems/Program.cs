@@ -82,12 +82,12 @@ namespace CountItems
                 g_TotalSize += m.Size;
                 // The test needs "> 0", not ">= 0", so the marker must follow some prefix; a class
                 // that starts with ".PENDINGARCHIVE" is not counted.
-                if (m.MessageClass.ToUpper().IndexOf(".PENDINGARCHIVE") > 0)
+                if (m.MessageClass.ToUpperInvariant().IndexOf(".PENDINGARCHIVE") > 0)
                 {
                     numPendingItems++;
                     g_TotalPendingSize += m.Size;
                 }
-                else if (m.MessageClass.ToUpper().IndexOf(".ENTERPRISEVAULT.SHORTCUT") > 0)
+                else if (m.MessageClass.ToUpperInvariant().IndexOf(".ENTERPRISEVAULT.SHORTCUT") > 0)
                 {
                     numArchivedItems++;
                     g_TotalArchivedSize += m.Size;

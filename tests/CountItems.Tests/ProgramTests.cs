@@ -43,6 +43,9 @@ namespace CountItems.Tests
         private static string Run(params string[] args)
         {
             ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
+            // A Turkish culture upper-cases the i of a message class to a dotted capital I, as an
+            // administrator's machine may; every run uses one.
+            start.Environment["LC_ALL"] = "tr_TR.UTF-8";
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "CountItems.dll"));
             foreach (string arg in args) start.ArgumentList.Add(arg);
             using (Process process = Process.Start(start))
