@@ -137,12 +137,12 @@ namespace CountItems
                 return false;
             }
 
-            g_ExchangeServer = args[0].ToString();
-            g_MailboxName = args[1].ToString();
+            g_ExchangeServer = args[0];
+            g_MailboxName = args[1];
 
             // Only the literal "1" turns on summary mode; any other third argument gives detailed
             // output.
-            if (args[2].ToString() == "1") summaryMode = true;
+            if (args[2] == "1") summaryMode = true;
             else summaryMode = false;
             return true;
         }
